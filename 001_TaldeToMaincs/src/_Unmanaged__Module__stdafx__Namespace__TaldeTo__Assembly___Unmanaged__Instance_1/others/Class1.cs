@@ -1,0 +1,6 @@
+namespace TaldeTo
+{
+    public class Class1
+    {
+    }
+}

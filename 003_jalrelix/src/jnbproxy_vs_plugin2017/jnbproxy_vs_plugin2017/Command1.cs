@@ -1,0 +1,15 @@
+using System.ComponentModel.Design;
+using System.Windows.Forms;
+using System.Drawing;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio;
+using JNBShare;
+using EnvDTE;
+using VSLangProj;
+using jnbproxyGui;
+
+namespace com.renrador.plugin
+{
+    public delegate void SetColor(System.Drawing.Color mainColor, System.Drawing.Color fillColor, System.Drawing.Color textColor);
+}

@@ -1,0 +1,7 @@
+namespace com.renrador.plugin
+{
+    static class PkgCmdIDList
+    {
+        public const uint cmdidRenraDor = 0x100;
+    }
+}
