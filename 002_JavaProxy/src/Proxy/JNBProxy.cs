@@ -1,4 +1,4 @@
-using JNBShare;
+using com.renrador.jnbshare;
 using System;
 using System.Collections;
 using System.Reflection;
@@ -182,7 +182,7 @@ namespace com.renrador.jnbproxy
                     {
                         if (!options.ListSupportClasses && options.Directory != null && options.AssemblyName != null)
                         {
-                            File.Delete(options.Directory + "\\" + options.AssemblyName + ".jar");
+                            File.Delete(Path.Combine(options.Directory, options.AssemblyName + ".jar"));
                         }
                     }
                     catch (Exception)
@@ -527,7 +527,7 @@ namespace com.renrador.jnbproxy
                     }
                     catch (System.ComponentModel.Win32Exception)
                     {
-                        string javaDrive = System.IO.Path.GetPathRoot(System.Environment.SystemDirectory);
+                        string javaDrive = System.IO.Path.GetPathRoot(System.Environment.SystemDirectory + System.IO.Path.DirectorySeparatorChar);
                         StandardIO.Out.WriteLine(String.Format(Messages.getMessage("JNBPROXY_46"), javaDrive));
                         return;
                     }
@@ -1115,7 +1115,7 @@ namespace com.renrador.jnbproxy
             }
 
             // Create the Java side proxy jar
-            ProxyJarFile proxyJar = new ProxyJarFile(options.Directory + "\\" + options.AssemblyName + ".jar", options.Is50Targeted, ProxyMFactory.getInstance("PProxyManager").isTrial());
+            ProxyJarFile proxyJar = new ProxyJarFile(Path.Combine(options.Directory, options.AssemblyName + ".jar"), options.Is50Targeted, ProxyMFactory.getInstance("PProxyManager").isTrial());
             ArrayList badMembers = new ArrayList();
 
             Hashtable hashedClasses = new Hashtable();
