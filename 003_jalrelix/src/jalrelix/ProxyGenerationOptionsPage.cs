@@ -241,9 +241,11 @@ namespace com.renrador.plugin {
 	    } else if (e.ApplyBehavior == ApplyKind.Apply) {
 		JavaOptions2 javaOptions = JavaOptions2.Instance;
 		javaOptions.Is50Targeted = this.page.Is50Targeted;
+		javaOptions.MapEnums = this.page.MapEnums;
 		
 		JNBProxyOptions jnbproxyOptions = JNBProxyOptions.Instance;
 		jnbproxyOptions.AskAboutLongOperations = this.page.AskAboutLongOperations;
+		jnbproxyOptions.FilesOrFolderChoice = this.page.FilesOrFolderChoice;
 
 		javaOptions.save();
 		jnbproxyOptions.save();

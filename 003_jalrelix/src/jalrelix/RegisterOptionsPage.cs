@@ -74,3 +74,22 @@ namespace com.renrador.plugin {
 	}
     }
 }
+
+namespace com.renrador.plugin {
+    /// <summary>
+    /// RegisterOptionsPage
+    /// </summary>
+    [System.Runtime.InteropServices.Guid("3B9E6D51-7A2C-4E08-8F14-C6A95D3E2B70")]
+    public class RegisterOptionsPage : DialogPage {
+	[Browsable(false)]
+	[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+	protected override IWin32Window Window {
+	    get {
+		RegisterOptionsControl registerOptionsControl = new RegisterOptionsControl();
+		registerOptionsControl.Location = new Point(0, 0);
+		registerOptionsControl.OptionsPage = this;
+		return registerOptionsControl;
+	    }
+	}
+    }
+}

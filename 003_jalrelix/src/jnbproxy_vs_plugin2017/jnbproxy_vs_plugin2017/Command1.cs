@@ -4,10 +4,10 @@ using System.Drawing;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio;
-using JNBShare;
+using com.renrador.jnbshare;
 using EnvDTE;
 using VSLangProj;
-using jnbproxyGui;
+using com.renrador.jnbproxyGui;
 
 namespace com.renrador.plugin
 {

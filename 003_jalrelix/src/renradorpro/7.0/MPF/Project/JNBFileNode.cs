@@ -9,6 +9,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.Win32;
+using VsMenus = Microsoft.VisualStudio.Shell.VsMenus;
 
 
 using System.Runtime.InteropServices;
