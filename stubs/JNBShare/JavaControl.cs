@@ -14,11 +14,5 @@ namespace com.renrador.embedding
 			this.component = component;
 			Size = new System.Drawing.Size(width, height);
 		}
-
-		/// <summary>The Java component shown.</summary>
-		public Object Component
-		{
-			get { return component; }
-		}
 	}
 }

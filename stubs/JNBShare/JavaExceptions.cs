@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
 namespace com.renrador.jnbcore
 {
 	/// <summary>
-	/// A throwable raised on the Java side, carried to the .NET side.
+	/// A throwable raised on the Java side, carried to the .NET side (and between AppDomains).
 	/// </summary>
 	[Serializable]
 	public class ObjectExceptionWrapper : ApplicationException
@@ -67,54 +67,34 @@ namespace com.renrador.jnbcore
 		}
 	}
 
-	[Serializable]
 	public class NoClassDefFoundError : ObjectExceptionWrapper
 	{
 		public NoClassDefFoundError(string className)
 			: base("java.lang.NoClassDefFoundError", className, null)
 		{
 		}
-
-		protected NoClassDefFoundError(SerializationInfo info, StreamingContext context) : base(info, context)
-		{
-		}
 	}
 
-	[Serializable]
 	public class UnsupportedClassVersionError : ObjectExceptionWrapper
 	{
 		public UnsupportedClassVersionError(string message)
 			: base("java.lang.UnsupportedClassVersionError", message, null)
 		{
 		}
-
-		protected UnsupportedClassVersionError(SerializationInfo info, StreamingContext context) : base(info, context)
-		{
-		}
 	}
 
-	[Serializable]
 	public class VerifyError : ObjectExceptionWrapper
 	{
 		public VerifyError(string message)
 			: base("java.lang.VerifyError", message, null)
 		{
 		}
-
-		protected VerifyError(SerializationInfo info, StreamingContext context) : base(info, context)
-		{
-		}
 	}
 
-	[Serializable]
 	public class IncompatibleClassChangeError : ObjectExceptionWrapper
 	{
 		public IncompatibleClassChangeError(string message)
 			: base("java.lang.IncompatibleClassChangeError", message, null)
-		{
-		}
-
-		protected IncompatibleClassChangeError(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}
@@ -122,14 +102,9 @@ namespace com.renrador.jnbcore
 	/// <summary>
 	/// Thrown when a type that a class refers to cannot be loaded.
 	/// </summary>
-	[Serializable]
 	public class MissingTypeException : ApplicationException
 	{
 		public MissingTypeException(string typeName) : base(typeName)
-		{
-		}
-
-		protected MissingTypeException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}
@@ -137,14 +112,9 @@ namespace com.renrador.jnbcore
 	/// <summary>
 	/// Thrown when no valid licence is installed.
 	/// </summary>
-	[Serializable]
 	public class InvalidLicenseException : ApplicationException
 	{
 		public InvalidLicenseException(string message) : base(message)
-		{
-		}
-
-		protected InvalidLicenseException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

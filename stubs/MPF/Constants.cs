@@ -17,8 +17,6 @@ namespace Microsoft.VisualStudio.Package
         NOTSUPPORTED = 0,
         SUPPORTED = 1,
         ENABLED = 2,
-        LATCHED = 4,
-        NINCHED = 8,
         INVISIBLE = 16
     }
 

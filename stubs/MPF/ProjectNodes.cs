@@ -29,11 +29,8 @@ namespace Microsoft.VisualStudio.Package
     {
         public ProjectElement(ProjectNode project, string include)
         {
-            ProjectMgr = project;
             Include = include;
         }
-
-        public ProjectNode ProjectMgr { get; private set; }
 
         public string Include { get; private set; }
     }
@@ -93,8 +90,6 @@ namespace Microsoft.VisualStudio.Package
     public abstract class ProjectNode : HierarchyNode
     {
         private Dictionary<string, string> properties = new Dictionary<string, string>();
-        private List<HierarchyNode> items = new List<HierarchyNode>();
-        private IOleServiceProvider site;
 
         protected ProjectNode()
         {
@@ -123,7 +118,6 @@ namespace Microsoft.VisualStudio.Package
 
         public virtual int SetSite(IOleServiceProvider site)
         {
-            this.site = site;
             return VSConstants.S_OK;
         }
 
@@ -136,7 +130,7 @@ namespace Microsoft.VisualStudio.Package
             ProcessReferences();
             foreach (string include in includes)
             {
-                items.Add(CreateFileNode(new ProjectElement(this, include)));
+                CreateFileNode(new ProjectElement(this, include));
             }
         }
 

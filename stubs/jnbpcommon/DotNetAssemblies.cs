@@ -87,17 +87,12 @@ namespace com.renrador.jnbproxy
 		/// </summary>
 		private static Type findType(string className)
 		{
-			ArrayList searched = new ArrayList(assemblies);
-			searched.AddRange(AppDomain.CurrentDomain.GetAssemblies());
-			foreach (Assembly assembly in searched)
+			Type type = ArgConverter.getType(className);
+			if (type == null)
 			{
-				Type type = assembly.GetType(className);
-				if (type != null)
-				{
-					return type;
-				}
+				throw new ClassNotFoundException(className);
 			}
-			throw new ClassNotFoundException(className);
+			return type;
 		}
 	}
 }

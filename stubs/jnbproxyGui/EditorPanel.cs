@@ -87,11 +87,9 @@ namespace com.renrador.jnbproxyGui
 
 		private JNBProject currentProject;
 		private string projectFile;
-		private bool standalone;
 
 		public EditorPanel(bool standalone)
 		{
-			this.standalone = standalone;
 			Controls.AddRange(new Control[] { addButton, addPlusButton, deleteButton });
 		}
 

@@ -29,11 +29,8 @@ namespace com.renrador.jnbproxyGui
 	/// </summary>
 	public class EnvironmentHelper
 	{
-		private Delegate setColor;
-
 		public EnvironmentHelper(Type uiShellType, IServiceProvider serviceProvider, Delegate setColor)
 		{
-			this.setColor = setColor;
 		}
 
 		public void GetThemeColors(out Color windowColor, out Color backColor, out Color textColor)
