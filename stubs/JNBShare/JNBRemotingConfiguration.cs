@@ -1,7 +1,9 @@
 // Stand-in for RenraDorPro's .NET runtime (JNBShare): the remoting configuration of the connection to the Java side.
-// Shared memory hands its settings to TaldeTo's sink provider; tcp and http keep the host and port.
+// Shared memory hands its settings to TaldeTo's sink provider; tcp and http keep the host and port, where the Java side
+// is reached when it accepts a TCP connection.
 using System;
 using System.Collections;
+using System.Net.Sockets;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using TaldeTo;
@@ -85,6 +87,32 @@ namespace com.renrador.jnbshare
 				return null;
 			}
 			return sinkProvider.CreateSink(null, "sharedmem://" + JAVA_ENTRY, null);
+		}
+
+		/// <summary>
+		/// Whether the Java side is reached over tcp or http.
+		/// </summary>
+		internal static bool isOverNetwork()
+		{
+			return configured && scheme != JavaScheme.SHAREDMEM;
+		}
+
+		/// <summary>
+		/// Whether the Java side accepts a TCP connection at the configured host and port.
+		/// </summary>
+		internal static bool acceptsConnection()
+		{
+			try
+			{
+				using (TcpClient client = new TcpClient(host, port))
+				{
+					return true;
+				}
+			}
+			catch (SocketException)
+			{
+				return false;
+			}
 		}
 	}
 }

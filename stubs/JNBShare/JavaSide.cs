@@ -1,5 +1,6 @@
 // Stand-in for RenraDorPro's .NET runtime (JNBShare): the connection to the Java side. Over shared memory it makes
-// TaldeTo's sink (which starts the JVM) and checks that a request comes back through it; otherwise it is ready at once.
+// TaldeTo's sink (which starts the JVM) and checks that a request comes back through it; over tcp and http it checks
+// that the configured host and port accept a connection; with no remoting configured it is ready at once.
 using System;
 using System.IO;
 using System.Runtime.Remoting.Channels;
@@ -55,7 +56,7 @@ namespace com.renrador.jnbcore
 		/// </summary>
 		public bool waitUntilReady(int sleepInterval, int numTries)
 		{
-			if (sink == null)
+			if (sink == null && !JNBRemotingConfiguration.isOverNetwork())
 			{
 				return true;
 			}
@@ -72,6 +73,10 @@ namespace com.renrador.jnbcore
 
 		private bool ping()
 		{
+			if (sink == null)
+			{
+				return JNBRemotingConfiguration.acceptsConnection();
+			}
 			byte[] request = Encoding.UTF8.GetBytes("ping");
 			ITransportHeaders responseHeaders;
 			Stream responseStream;

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Resources;
 using Xunit;
@@ -89,6 +91,17 @@ namespace RenraDor.Tests
             Assert.Contains(message(1), output);
             Assert.Contains(message(2), output);
             Assert.DoesNotContain(message(59), output);
+
+            string classes = classFile("Demo.Widget\n");
+            foreach (string[] args in new[] {
+                new[] { "/pd", "j2n", "/pd", "n2j", "/cf", classes, "/al", demo, "/ls" },
+                new[] { "/n", "/pd", "j2n", "/cf", classes },
+                new[] { "/cf", classes, "Demo.Widget", "/pd", "j2n" } })
+            {
+                output = run(args);
+                Assert.Contains(message(58) + " Option /", output);
+                Assert.DoesNotContain(message(59), output);
+            }
         }
 
         [Fact]
@@ -159,6 +172,31 @@ namespace RenraDor.Tests
             string[] javaSide = { "/pd", "j2n", "/cf", classes, "/al", demo, "/d", dir, "/n", "P", "/cp", "app.jar", "/jp", Path.Combine(dir, "jnbcore.jar"), "/bp", "bcel.jar", "/java" };
             Assert.Contains(message(46, "/"), run(append(javaSide, Path.Combine(dir, "no-java"))));
             Assert.Contains(message(49), run(append(javaSide, "/bin/true")));
+        }
+
+        [Fact]
+        public void OverTcpTheJavaSideIsReadyWhenItsPortAcceptsAConnection()
+        {
+            string java = Path.Combine(dir, "java");
+            File.WriteAllText(java, "#!/bin/sh\nsleep 4\n");
+            Process.Start("chmod", "+x \"" + java + "\"").WaitForExit();
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+            string[] args = { "/pd", "j2n", "/cf", classFile("Demo.Widget\n"), "/al", demo, "/d", dir, "/n", "P", "/pro", "b", "/host", "localhost",
+                "/port", port, "/cp", "app.jar", "/jp", Path.Combine(dir, "jnbcore.jar"), "/bp", "bcel.jar", "/java", java };
+            try
+            {
+                run(args);
+                Assert.StartsWith("class Demo.Widget", jarEntry("P.jar", "Demo/Widget.class"));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+            File.Delete(Path.Combine(dir, "P.jar"));
+            Assert.Contains(message(49), run(args));
+            Assert.False(File.Exists(Path.Combine(dir, "P.jar")));
         }
 
         private static string[] append(string[] args, string last)

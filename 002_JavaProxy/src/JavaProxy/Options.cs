@@ -43,6 +43,10 @@ namespace com.renrador.jnbproxy
 					firstNonoptionArg = i;
 					break;
 				}
+				if (isSet(arg))
+				{
+					throw new OptionsException("Option " + arg + " is given twice.");
+				}
 				if (Array.IndexOf(flags, arg) != -1)
 				{
 					values[arg] = "";
@@ -53,11 +57,22 @@ namespace com.renrador.jnbproxy
 					{
 						throw new OptionsException("Option " + arg + " needs a value.");
 					}
+					if (isOption(args[i + 1]))
+					{
+						throw new OptionsException("Option " + arg + " needs a value, not the option " + args[i + 1] + ".");
+					}
 					values[arg] = args[++i];
 				}
 				else
 				{
 					throw new OptionsException("Unknown option " + arg + ".");
+				}
+			}
+			for (int i = firstNonoptionArg + 1; firstNonoptionArg != -1 && i < args.Length; i++)
+			{
+				if (isOption(args[i]))
+				{
+					throw new OptionsException("Option " + args[i] + " comes after the first class name; options come before the classes.");
 				}
 			}
 
@@ -71,6 +86,11 @@ namespace com.renrador.jnbproxy
 			{
 				throw new OptionsException("The protocol (/pro) must be b, h or sm, not " + protocol + ".");
 			}
+		}
+
+		private static bool isOption(string arg)
+		{
+			return Array.IndexOf(flags, arg) != -1 || Array.IndexOf(valued, arg) != -1;
 		}
 
 		private string value(string option)
