@@ -7,7 +7,6 @@ namespace Microsoft.VisualStudio.Package
 {
     public enum MSBuildResult
     {
-        Failed,
         Successful
     }
 

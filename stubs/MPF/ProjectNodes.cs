@@ -1,6 +1,6 @@
 // Stand-in for Microsoft's "MPF for Projects" (the Visual Studio project-system base classes, not served as a
 // package). The Visual Studio project system is a host that is not rebuilt: these are plain stand-ins that keep a
-// project's file, folder, items and properties, and let the plug-in's package, factory and nodes run.
+// project's file, folder and properties, and let the plug-in's package, factory and nodes run.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -85,7 +85,7 @@ namespace Microsoft.VisualStudio.Package
     }
 
     /// <summary>
-    /// A project: its file, its properties and the nodes of its items.
+    /// A project: its file and its properties; it makes a node for each of its items.
     /// </summary>
     public abstract class ProjectNode : HierarchyNode
     {

@@ -1,13 +1,15 @@
 // Stand-in for RenraDorPro's GUI (jnbproxyGui): the .jnb project editor panel. The real panel (class trees, dialogs,
 // proxy builds) would outgrow all its callers: this one holds the current project (its classpath and direction),
 // reads and writes it as a .jnb file, and raises the events its host listens to where its commands change what they
-// report. Registering only shows the licence manager's information: nothing can register.
+// report. It opens only with a licence, which the licence manager always refuses; registering only shows the licence
+// manager's information: nothing can register.
 using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
+using com.renrador.jnbcore;
 using com.renrador.jnbproxy.proxym;
 
 namespace com.renrador.jnbproxyGui
@@ -88,8 +90,16 @@ namespace com.renrador.jnbproxyGui
 		private JNBProject currentProject;
 		private string projectFile;
 
+		/// <summary>
+		/// Opens the panel; without a valid licence it throws InvalidLicenseException.
+		/// </summary>
 		public EditorPanel(bool standalone)
 		{
+			ProxyManager proxyManager = ProxyMFactory.getInstance("PProxyManager");
+			if (!proxyManager.checkProxy(false))
+			{
+				throw new InvalidLicenseException(proxyManager.getInfo());
+			}
 			Controls.AddRange(new Control[] { addButton, addPlusButton, deleteButton });
 		}
 

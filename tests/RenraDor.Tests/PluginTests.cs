@@ -50,7 +50,10 @@ namespace RenraDor.Tests
             Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\RENRADOR\\JNBRIDGEPRO\\V8.0", false);
             JNBProxyOptions.reset();
             Assert.Equal(FilesOrFolder.CHOOSE_FOLDER, JNBProxyOptions.Instance.FilesOrFolderChoice);
-            Assert.Equal(FilesOrFolder.CHOOSE_FOLDER, new ProxyGenerationOptionsControl().FilesOrFolderChoice);
+            using (ProxyGenerationOptionsControl control = new ProxyGenerationOptionsControl())
+            {
+                Assert.Equal(FilesOrFolder.CHOOSE_FOLDER, control.FilesOrFolderChoice);
+            }
 
             JNBProxyOptions.Instance.FilesOrFolderChoice = FilesOrFolder.CHOOSE_FILES;
             JNBProxyOptions.Instance.AskAboutLongOperations = false;
@@ -60,9 +63,11 @@ namespace RenraDor.Tests
             Assert.Equal(FilesOrFolder.CHOOSE_FILES, JNBProxyOptions.Instance.FilesOrFolderChoice);
             Assert.False(JNBProxyOptions.Instance.AskAboutLongOperations);
 
-            ProxyGenerationOptionsControl control = new ProxyGenerationOptionsControl();
-            Assert.Equal(FilesOrFolder.CHOOSE_FILES, control.FilesOrFolderChoice);
-            Assert.False(control.AskAboutLongOperations);
+            using (ProxyGenerationOptionsControl control = new ProxyGenerationOptionsControl())
+            {
+                Assert.Equal(FilesOrFolder.CHOOSE_FILES, control.FilesOrFolderChoice);
+                Assert.False(control.AskAboutLongOperations);
+            }
         }
 
         [Fact]
@@ -77,6 +82,9 @@ namespace RenraDor.Tests
                 out view, out data, out caption, out cmdUI, out flags));
             Assert.Equal(VSConstants.VS_E_INCOMPATIBLEDOCDATA, factory.CreateEditorInstance(VSConstants.CEF_OPENFILE, "a.jnb", null, null, 0,
                 new IntPtr(1), out view, out data, out caption, out cmdUI, out flags));
+            // The editor opens only with a licence, which is refused.
+            Assert.Equal(VSConstants.E_FAIL, factory.CreateEditorInstance(VSConstants.CEF_OPENFILE, "a.jnb", null, null, 0, IntPtr.Zero,
+                out view, out data, out caption, out cmdUI, out flags));
 
             string physicalView;
             Guid primary = VSConstants.LOGVIEWID_Primary, code = VSConstants.LOGVIEWID_Code;
@@ -87,9 +95,11 @@ namespace RenraDor.Tests
         [Fact]
         public void AboutPageShowsTheLicenceInformationWithoutEvaluationWarning()
         {
-            AboutOptionsControl control = new AboutOptionsControl();
-            Assert.StartsWith(ProxyMFactory.getInstance("PProxyManager").getInfo(), control.Controls["aboutText"].Text);
-            Assert.Equal("", control.Controls["evalWarning"].Text);
+            using (AboutOptionsControl control = new AboutOptionsControl())
+            {
+                Assert.StartsWith(ProxyMFactory.getInstance("PProxyManager").getInfo(), control.Controls["aboutText"].Text);
+                Assert.Equal("", control.Controls["evalWarning"].Text);
+            }
         }
 
         [Fact]

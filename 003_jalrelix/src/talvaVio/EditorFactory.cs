@@ -10,8 +10,6 @@ using System.Windows.Forms;
 using com.renrador.jnbproxy.proxym;
 using Microsoft.Build.Evaluation;
 using Microsoft.Build.Execution;
-using com.renrador.plugin;
-using com.renrador.plugin;
 using com.renrador.jnbshare;
 using Microsoft.VisualStudio.TextManager.Interop;
 using com.renrador.jnbcore;
