@@ -133,8 +133,17 @@ namespace com.renrador.jnbproxy
 			ArrayList infos = new ArrayList();
 			foreach (MemberInfo member in members)
 			{
-				JNBMemberInfo info = (JNBMemberInfo)Activator.CreateInstance(infoType, BindingFlags.NonPublic | BindingFlags.Instance,
-					null, new object[] { member, numClassGenericParams }, null);
+				JNBMemberInfo info;
+				try
+				{
+					info = (JNBMemberInfo)Activator.CreateInstance(infoType, BindingFlags.NonPublic | BindingFlags.Instance,
+						null, new object[] { member, numClassGenericParams }, null);
+				}
+				catch (TargetInvocationException e)
+				{
+					// the description's own exception (a member's type in a missing assembly) is for the caller to report
+					throw e.InnerException;
+				}
 				if (info.isPublic || info.isProtected)
 				{
 					infos.Add(info);

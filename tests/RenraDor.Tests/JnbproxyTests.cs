@@ -1,4 +1,5 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
@@ -6,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Resources;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace Demo
@@ -172,6 +174,26 @@ namespace RenraDor.Tests
             string[] javaSide = { "/pd", "j2n", "/cf", classes, "/al", demo, "/d", dir, "/n", "P", "/cp", "app.jar", "/jp", Path.Combine(dir, "jnbcore.jar"), "/bp", "bcel.jar", "/java" };
             Assert.Contains(message(46, "/"), run(append(javaSide, Path.Combine(dir, "no-java"))));
             Assert.Contains(message(49), run(append(javaSide, "/bin/true")));
+
+            // Ans.User's method takes a class of B.dll, which is gone: that class is reported, the others go on
+            string b = compile("B", "namespace Dep { public class Thing {} }");
+            string a = compile("A", "namespace Ans { public class User { public void Use(Dep.Thing t) {} } public class Plain { public int Count() { return 1; } } }", b);
+            File.Delete(b);
+            classes = classFile("Ans.User\nAns.Plain\n");
+            string missing = "B, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null";
+            string output = run("/pd", "j2n", "/cf", classes, "/al", a, "/ls");
+            Assert.Contains(message(39, "Ans.User", missing), output);
+            Assert.Contains(message(42) + Environment.NewLine + "Ans.Plain" + Environment.NewLine + "System.Object" + Environment.NewLine, output);
+            output = run("/pd", "j2n", "/cf", classes, "/al", a, "/nj", "/d", dir, "/n", "P1");
+            Assert.Contains(message(55) + Environment.NewLine + message(40, "Ans.User", missing), output);
+            jarEntry("P1.jar", "Ans/Plain.class");
+        }
+
+        private string compile(string name, string source, params string[] references)
+        {
+            CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(references, Path.Combine(dir, name + ".dll")), source);
+            Assert.Empty(results.Errors);
+            return results.PathToAssembly;
         }
 
         [Fact]
