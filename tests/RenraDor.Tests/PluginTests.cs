@@ -6,6 +6,7 @@ using com.renrador.jnbproxy.proxym;
 using com.renrador.jnbproxyGui;
 using com.renrador.plugin;
 using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.Win32;
 using Xunit;
@@ -90,6 +91,26 @@ namespace RenraDor.Tests
             Guid primary = VSConstants.LOGVIEWID_Primary, code = VSConstants.LOGVIEWID_Code;
             Assert.Equal(VSConstants.S_OK, factory.MapLogicalView(ref primary, out physicalView));
             Assert.Equal(VSConstants.E_NOTIMPL, factory.MapLogicalView(ref code, out physicalView));
+        }
+
+        private class ProjectCommands : RenraDorProject
+        {
+            public ProjectCommands() : base(null) { }
+            public int QueryStatus(Guid group, uint cmd, ref QueryStatusResult result)
+            {
+                return QueryStatusOnNode(group, cmd, IntPtr.Zero, ref result);
+            }
+        }
+
+        [Fact]
+        public void ProjectNodeLeavesOtherStandardCommandsToTheProjectSystem()
+        {
+            ProjectCommands project = new ProjectCommands();
+            QueryStatusResult result = QueryStatusResult.NOTSUPPORTED;
+            Assert.Equal(VSConstants.S_OK, project.QueryStatus(VSConstants.GUID_VSStandardCommandSet97, (uint)VSConstants.VSStd97CmdID.Copy, ref result));
+            // The project system (here its stand-in, which supports no command) answers for the rest.
+            Assert.Equal(OleConstants.OLECMDERR_E_NOTSUPPORTED, project.QueryStatus(VSConstants.GUID_VSStandardCommandSet97, (uint)VSConstants.VSStd97CmdID.Properties, ref result));
+            Assert.Equal(OleConstants.OLECMDERR_E_NOTSUPPORTED, project.QueryStatus(VSConstants.VSStd2K, (uint)VSConstants.VSStd2KCmdID.PROJSETTINGS, ref result));
         }
 
         [Fact]

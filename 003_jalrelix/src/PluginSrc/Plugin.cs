@@ -567,6 +567,8 @@ namespace com.renrador.plugin
                             result |= QueryStatusResult.NOTSUPPORTED;
                         }
                         break;
+                    default:
+                        return base.QueryStatusOnNode(guidCmdGroup, cmd, pCmdText, ref result);
                 }
                 return NativeMethods.S_OK;
             }
@@ -592,6 +594,8 @@ namespace com.renrador.plugin
                     case 261:
                         result |= (QueryStatusResult.SUPPORTED | QueryStatusResult.ENABLED);
                         break;
+                    default:
+                        return base.QueryStatusOnNode(guidCmdGroup, cmd, pCmdText, ref result);
                 }
                 return NativeMethods.S_OK;
             }

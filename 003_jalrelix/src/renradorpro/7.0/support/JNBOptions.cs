@@ -163,6 +163,10 @@ namespace com.renrador.plugin
             {
                 return null;
             }
+            if(key == null) // the key does not exist and could not be created.
+            {
+                return null;
+            }
             Object theObject = key.GetValue(valueName);
             key.Close();
             return theObject;
@@ -195,6 +199,10 @@ namespace com.renrador.plugin
                 }
             }
             catch(System.Security.SecurityException)
+            {
+                return;
+            }
+            if(key == null)
             {
                 return;
             }
