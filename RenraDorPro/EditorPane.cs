@@ -588,7 +588,7 @@ namespace com.renrador.plugin
 
         int IVsWindowPane.TranslateAccelerator(MSG[] lpmsg)
         {
-            return 1;
+            return VSConstants.S_FALSE;
         }
 
 

@@ -73,7 +73,7 @@ namespace com.renrador.plugin
             if (null != mcs)
             {
                 // Create the command for the menu item.
-                CommandID menuCommandID = new CommandID(GuidList.guidRenraDor_pluginCmdSet, 256);
+                CommandID menuCommandID = new CommandID(GuidList.guidRenraDor_pluginCmdSet, (int)PkgCmdIDList.cmdidRenraDor);
                 MenuCommand menuItem = new MenuCommand(new EventHandler(MenuItemCallback), menuCommandID);
                 mcs.AddCommand(menuItem);
             }
@@ -552,9 +552,9 @@ namespace com.renrador.plugin
                 {
                     case (uint)VSConstants.VSStd2KCmdID.CUT:
                     case (uint)VSConstants.VSStd2KCmdID.COPY:
-                    case 767:
-                    case 1110:
-                    case 1113:
+                    case (uint)VSConstants.VSStd2KCmdID.SETASDEFAULT:
+                    case (uint)VSConstants.VSStd2KCmdID.EXCLUDEFROMPROJECT:
+                    case (uint)VSConstants.VSStd2KCmdID.ADDREFERENCE:
                         result |= QueryStatusResult.NOTSUPPORTED;
                         break;
                     case (uint)VSConstants.VSStd2KCmdID.FINDNEXT:
@@ -578,7 +578,7 @@ namespace com.renrador.plugin
                 {
                     case (int)VSConstants.VSStd97CmdID.Copy:
                     case (int)VSConstants.VSStd97CmdID.Cut:
-                    case 246:
+                    case (int)VSConstants.VSStd97CmdID.SetStartupProject:
                         result |= QueryStatusResult.NOTSUPPORTED;
                         break;
                     case (int)VSConstants.VSStd97CmdID.FindNext:
@@ -591,7 +591,7 @@ namespace com.renrador.plugin
                             result |= QueryStatusResult.NOTSUPPORTED;
                         }
                         break;
-                    case 261:
+                    case (int)VSConstants.VSStd97CmdID.Open:
                         result |= (QueryStatusResult.SUPPORTED | QueryStatusResult.ENABLED);
                         break;
                     default:
