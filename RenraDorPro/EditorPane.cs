@@ -314,10 +314,10 @@ namespace com.renrador.plugin
                                 javaOptions.RemoteHost,
                                 javaOptions.RemotePort,
                                 false,
-                                (string[])null,
-                                (string)null,
-                                (string)null,
-                                (string)null
+                                null,
+                                null,
+                                null,
+                                null
                                 );
                 }
 
@@ -579,7 +579,7 @@ namespace com.renrador.plugin
             || ((EnvDTE.DTE)vsServiceProvider.GetService(typeof(EnvDTE.DTE))).Version.StartsWith("16."))
             {
                 envHelper = new EnvironmentHelper(typeof(SVsUIShell), vsServiceProvider, new SetColor(colorSetterProc));
-                ((EnvironmentHelper)envHelper).GetThemeColors(out WindowColor, out BackColor, out TextColor);
+                envHelper.GetThemeColors(out WindowColor, out BackColor, out TextColor);
                 this.setColors(WindowColor, BackColor, TextColor);
             }
             return VSConstants.S_OK;
@@ -723,7 +723,7 @@ namespace com.renrador.plugin
 
             return hr;
         }
-        private object envHelper = null;
+        private EnvironmentHelper envHelper = null;
 
         int IPersistFileFormat.IsDirty(out int pfIsDirty)
         {
@@ -1011,9 +1011,7 @@ namespace com.renrador.plugin
                     this.isFileReloading = true;
                     this.reloadTimer.Stop();
                     this.reloadTimer.Enabled = false;
-                    string text1 = this.fileName + "\n\nOutside editor file change";
-                    string text2 = "Microsoft Visual Studio";
-                    if (MessageBox.Show(this, text1, text2, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(this, this.fileName + "\n\nOutside editor file change", "Microsoft Visual Studio", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         ((IVsPersistDocData)this).ReloadDocData(0);
                     }

@@ -129,7 +129,7 @@ namespace com.renrador.plugin
 		{
             if(guidCmdGroup == GuidList.guidRenraDor_pluginCmdSet)
             {
-                switch((uint) cmd)
+                switch(cmd)
                 {
                     case cmdidAddClassesFromClasspath:
                         editorPane.addClassesFromClasspath();
@@ -174,7 +174,7 @@ namespace com.renrador.plugin
                         editorPane.changeStrongNamingSettings();
                         break;
                     case cmdidBuild:
-                        ((RenraDorProject) ProjectMgr).Build(0, myProject.GetProjectProperty("Configuration"), myPackage.OutputPane, "Rebuild");
+                        ProjectMgr.Build(0, myProject.GetProjectProperty("Configuration"), myPackage.OutputPane, "Rebuild");
                         break;
                     case cmdidStop:
                         editorPane.stop();

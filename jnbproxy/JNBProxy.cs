@@ -39,11 +39,11 @@ namespace com.renrador.jnbproxy
 	    private static Thread pollingThread, errorPollingThread;
         private static System.Exception unwindException(TypeInitializationException ex)
         {
-            System.Exception cause = (System.Exception)ex;
+            System.Exception cause = ex;
 
             while (cause != null && cause is TypeInitializationException)
             {
-                cause = ((TypeInitializationException)cause).InnerException;
+                cause = cause.InnerException;
             }
             return cause;
         }
