@@ -28,10 +28,10 @@ namespace com.renrador.plugin
 		{
 			get
 			{
-				AboutOptionsControl dotNetOptionsControl = new AboutOptionsControl();
-				dotNetOptionsControl.Location = new System.Drawing.Point(0, 0);
-				dotNetOptionsControl.OptionsPage = this;
-				return dotNetOptionsControl;
+				AboutOptionsControl aboutOptionsControl = new AboutOptionsControl();
+				aboutOptionsControl.Location = new System.Drawing.Point(0, 0);
+				aboutOptionsControl.OptionsPage = this;
+				return aboutOptionsControl;
 			}	
 		}
 		#endregion

@@ -21,12 +21,12 @@ namespace com.renrador.plugin
 	[Guid("0f5809c9-31ad-4c48-ab9a-8d743e07e0d6")]
     public class EditorFactory : Microsoft.VisualStudio.Shell.Interop.IVsEditorFactory
 	{
-		public EditorFactory(RenraDorPro PackageEditor)
+		public EditorFactory(RenraDorPro package)
 		{
             Trace.WriteLine(
                 string.Format(CultureInfo.CurrentCulture, "Entering {0} constructor", this.ToString()));
 
-			this.myPackage = PackageEditor;
+			this.myPackage = package;
 		}
 		
 		private RenraDorPro myPackage;
@@ -80,9 +80,9 @@ namespace com.renrador.plugin
 			string pszPhysicalView,
             Microsoft.VisualStudio.Shell.Interop.IVsHierarchy pvHier, 
 			uint itemid, 
-            nint punkDocDataExisting, 
-			out nint ppunkDocView, 
-			out nint ppunkDocData, 
+            IntPtr punkDocDataExisting, 
+			out IntPtr ppunkDocView, 
+			out IntPtr ppunkDocData, 
             out string pbstrEditorCaption,
             out Guid pguidCmdUI,
 			out int pgrfCDW)

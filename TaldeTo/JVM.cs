@@ -38,23 +38,23 @@ internal partial class JVM : IDisposable
         return (sbyte*)handle.ToPointer();
     }
 
-    private unsafe TaldeToU.UnmanagedJVM* @theJVM;
+    private unsafe TaldeToU.UnmanagedJVM* theJVM;
 
-    private unsafe sbyte* @jvmLocPtr;
+    private unsafe sbyte* jvmLocPtr;
 
-    private unsafe sbyte* @jnbcLocPtr;
+    private unsafe sbyte* jnbcLocPtr;
 
-    private unsafe sbyte* @bcelLocPtr;
+    private unsafe sbyte* bcelLocPtr;
 
-    private unsafe sbyte* @propsLocPtr;
+    private unsafe sbyte* propsLocPtr;
 
-    private unsafe sbyte* @classpathPtr;
+    private unsafe sbyte* classpathPtr;
 
-    private unsafe sbyte** @jvmOptionPtrs;
+    private unsafe sbyte** jvmOptionPtrs;
 
     private int jvmOptionPtrsLen;
 
-    private unsafe sbyte* @javaEntryPtr;
+    private unsafe sbyte* javaEntryPtr;
 
     private static JVM instance = null;
     private static String jvmLocation = null;
