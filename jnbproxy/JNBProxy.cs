@@ -257,7 +257,7 @@ namespace com.renrador.jnbproxy
                             }
                             catch (FileNotFoundException fnfe)
                             {
-                                if (!alreadyEncounteredExceptions.Contains(args[i]))
+                                if (!alreadyEncounteredExceptions.Contains(String.Format(Messages.getMessage("JNBPROXY_40"), args[i], fnfe.FileName)))
                                 {
                                     StandardIO.Out.WriteLine(Messages.getMessage("JNBPROXY_39"), args[i], fnfe.FileName);
                                     alreadyEncounteredExceptions.Add(String.Format(Messages.getMessage("JNBPROXY_40"), args[i], fnfe.FileName));
@@ -374,7 +374,7 @@ namespace com.renrador.jnbproxy
                                 }
                                 catch (FileNotFoundException fnfe)
                                 {
-                                    if (!alreadyEncounteredExceptions.Contains(line))
+                                    if (!alreadyEncounteredExceptions.Contains(String.Format(Messages.getMessage("JNBPROXY_40"), line, fnfe.FileName)))
                                     {
                                         StandardIO.Out.WriteLine(Messages.getMessage("JNBPROXY_39"), line, fnfe.FileName);
                                         alreadyEncounteredExceptions.Add(String.Format(Messages.getMessage("JNBPROXY_40"), line, fnfe.FileName));

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Resources;
+using System.Text.RegularExpressions;
 using Microsoft.CSharp;
 using Xunit;
 
@@ -175,17 +176,18 @@ namespace RenraDor.Tests
             Assert.Contains(message(46, "/"), run(append(javaSide, Path.Combine(dir, "no-java"))));
             Assert.Contains(message(49), run(append(javaSide, "/bin/true")));
 
-            // Ans.User's method takes a class of B.dll, which is gone: that class is reported, the others go on
+            // Ans.User's method takes a class of B.dll, which is gone: that class is reported once, the others go on
             string b = compile("B", "namespace Dep { public class Thing {} }");
             string a = compile("A", "namespace Ans { public class User { public void Use(Dep.Thing t) {} } public class Plain { public int Count() { return 1; } } }", b);
             File.Delete(b);
-            classes = classFile("Ans.User\nAns.Plain\n");
+            classes = classFile("Ans.User\nAns.Plain\nAns.User\n");
             string missing = "B, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null";
             string output = run("/pd", "j2n", "/cf", classes, "/al", a, "/ls");
             Assert.Contains(message(39, "Ans.User", missing), output);
             Assert.Contains(message(42) + Environment.NewLine + "Ans.Plain" + Environment.NewLine + "System.Object" + Environment.NewLine, output);
             output = run("/pd", "j2n", "/cf", classes, "/al", a, "/nj", "/d", dir, "/n", "P1");
             Assert.Contains(message(55) + Environment.NewLine + message(40, "Ans.User", missing), output);
+            Assert.Equal(2, Regex.Matches(output, Regex.Escape(message(40, "Ans.User", missing))).Count);    // when met, and in the list
             jarEntry("P1.jar", "Ans/Plain.class");
         }
 
