@@ -619,7 +619,7 @@ namespace com.renrador.plugin
             // Set the parentship
             Win32Methods.SetParent(this.Handle, hwndParent);
             hwnd = this.Handle;
-            this.Size = new System.Drawing.Size(cx - x, cy - y);
+            this.Size = new System.Drawing.Size(cx, cy);
             return VSConstants.S_OK;
         }
 
@@ -1066,7 +1066,8 @@ namespace com.renrador.plugin
             if (((EnvDTE.DTE)vsServiceProvider.GetService(typeof(EnvDTE.DTE))).Version.StartsWith("11.")
             || ((EnvDTE.DTE)vsServiceProvider.GetService(typeof(EnvDTE.DTE))).Version.StartsWith("12.")
             || ((EnvDTE.DTE)vsServiceProvider.GetService(typeof(EnvDTE.DTE))).Version.StartsWith("14.")
-            || ((EnvDTE.DTE)vsServiceProvider.GetService(typeof(EnvDTE.DTE))).Version.StartsWith("14."))
+            || ((EnvDTE.DTE)vsServiceProvider.GetService(typeof(EnvDTE.DTE))).Version.StartsWith("15.")
+            || ((EnvDTE.DTE)vsServiceProvider.GetService(typeof(EnvDTE.DTE))).Version.StartsWith("16."))
             {
                 Button b = (Button)sender;
                 b.Text = string.Empty;
